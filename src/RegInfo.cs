@@ -163,7 +163,7 @@ namespace FKeys
 			}
 			
 			//default if missing
-			if(!Layouts.Contains(Layout))Layout = "Default";
+			if(!Layouts.Contains(Layout, StringComparer.OrdinalIgnoreCase))Layout = "Default";
 			
 			// The defaults apply only when a value is missing. A stored value of another type
 			// fails the cast.
@@ -206,16 +206,17 @@ namespace FKeys
 			rKey=Registry.CurrentUser;
 			rKey=rKey.OpenSubKey("SOFTWARE");
 			rKey=rKey.OpenSubKey("ZALMETRO");
-			// Missing keys are rebuilt, and the Version value is not stamped until the next run.
+			// Missing keys are rebuilt, and the Version value is not stamped until the next run,
+			// which keeps the Layout chosen meanwhile.
 			if(rKey == null){InitRegistry();return;}
 			rKey=rKey.OpenSubKey("FKeys",true);
 			if(rKey == null){InitRegistry();return;}
 
-			//without a stored version, the layout is still kept under the old LastContest value
-			//this code moves it to Layout and records the current version
+			//without a stored version, the layout may still be kept under the old LastContest value
+			//this code moves it to Layout, keeps Layout where there is none, and records the current version
 			if(rKey.GetValue("Version","").ToString().Length == 0)
 			{
-				Layout = Registry.GetValue(RootPath, "LastContest","Default").ToString();
+				Layout = Registry.GetValue(RootPath, "LastContest",Registry.GetValue(RootPath,"Layout","Default")).ToString();
 				Registry.SetValue(RootPath, "Layout", Layout);			
 				Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ZALMETRO\FKeys",true).DeleteValue("LastContest",false);
 			}
@@ -265,7 +266,7 @@ namespace FKeys
 			int index = 0;
 			for(int i = 0; i < Layouts.Length;i++)
 			{
-				if(Layouts[i] != name)
+				if(!string.Equals(Layouts[i], name, StringComparison.OrdinalIgnoreCase))
 				{
 					newLayout[index] = Layouts[i];
 					index++;

@@ -35,6 +35,14 @@ namespace FKeys
 		}
 
 		/// <summary>
+		/// The command built so far
+		/// </summary>
+		public string Command
+		{
+			get{return tbCommand.Text;}
+		}
+
+		/// <summary>
 		/// Add value to Command textbox
 		/// </summary>
 		/// <param name="sender"></param>
