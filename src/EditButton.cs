@@ -34,9 +34,8 @@ namespace FKeys
 			InitializeComponent();
 			tbName.Text = regInfo.Names[nButton];
 			tbAction.Text = regInfo.Actions[nButton];
-			cdColor.Color = Color.FromArgb(int.Parse(regInfo.Colors[nButton],System.Globalization.NumberStyles.HexNumber));
-			fdFont.Font = new Font(regInfo.FontNames[nButton], float.Parse(regInfo.FontSizes[nButton]),
-				(FontStyle)Enum.Parse(typeof(FontStyle), regInfo.FontStyles[nButton]));
+			cdColor.Color = regInfo.ButtonColor(nButton);
+			fdFont.Font = regInfo.ButtonFont(nButton);
 		}
 
 		/// <summary>

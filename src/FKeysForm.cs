@@ -60,9 +60,8 @@ namespace FKeys
 				btn.Location = new Point(i%regInfo.Columns*regInfo.ButtonWidth, i/regInfo.Columns*regInfo.ButtonHeight);
 				btn.Size = new Size(regInfo.ButtonWidth, regInfo.ButtonHeight);
 				btn.Text = regInfo.Names[i];
-				btn.BackColor = Color.FromArgb(int.Parse(regInfo.Colors[i],System.Globalization.NumberStyles.HexNumber));
-				btn.Font = new Font(regInfo.FontNames[i], float.Parse(regInfo.FontSizes[i]),
-					(FontStyle)Enum.Parse(typeof(FontStyle), regInfo.FontStyles[i]));
+				btn.BackColor = regInfo.ButtonColor(i);
+				btn.Font = regInfo.ButtonFont(i);
 				btn.Tag = i;
 				btn.ContextMenuStrip = cmsPad;
 				btn.Click += new System.EventHandler(this.btnKey_Click);

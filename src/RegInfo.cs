@@ -81,6 +81,22 @@ namespace FKeys
 		}
 
 		/// <summary>
+		/// The colour of button i, which Colors holds as 8-digit ARGB hex
+		/// </summary>
+		public Color ButtonColor(int i)
+		{
+			return Color.FromArgb(int.Parse(Colors[i],System.Globalization.NumberStyles.HexNumber));
+		}
+
+		/// <summary>
+		/// The font of button i, from FontNames, FontSizes and FontStyles
+		/// </summary>
+		public Font ButtonFont(int i)
+		{
+			return new Font(FontNames[i], float.Parse(FontSizes[i]), (FontStyle)Enum.Parse(typeof(FontStyle), FontStyles[i]));
+		}
+
+		/// <summary>
 		/// Initialize registry entries
 		/// </summary>
 		public void InitRegistry()
