@@ -81,10 +81,12 @@ namespace FKeys
 		}
 
 		/// <summary>
-		/// The colour of button i, which Colors holds as 8-digit ARGB hex
+		/// The colour of button i
 		/// </summary>
 		public Color ButtonColor(int i)
 		{
+			// Colors holds 8-digit ARGB hex. Parsing as HexNumber maps values above 7FFFFFFF
+			// to negative ints, which FromArgb accepts.
 			return Color.FromArgb(int.Parse(Colors[i],System.Globalization.NumberStyles.HexNumber));
 		}
 

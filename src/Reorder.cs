@@ -81,9 +81,7 @@ namespace FKeys
             Brush brush;   
             for(x = 0; x < rectButtons.Length;x++)
             {
-				// Colors holds 8-digit ARGB hex. Parsing as HexNumber maps values above 7FFFFFFF
-				// to negative ints, which FromArgb accepts.
-				brush = new SolidBrush(Color.FromArgb(int.Parse(regInfo.Colors[x],System.Globalization.NumberStyles.HexNumber)));
+				brush = new SolidBrush(regInfo.ButtonColor(x));
                 e.Graphics.FillRectangle(brush,rectButtons[nOrder[x]]);
 				e.Graphics.DrawRectangle(System.Drawing.SystemPens.ActiveBorder,
 					rectButtons[nOrder[x]]);
