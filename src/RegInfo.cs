@@ -180,8 +180,9 @@ namespace FKeys
 				Layouts = new string[] {"Default"};
 			}
 			
-			//default if missing
-			if(!Layouts.Contains(Layout, StringComparer.OrdinalIgnoreCase))Layout = "Default";
+			//default if missing; a Default that is gone too is created empty, since GetValue
+			//returns null, not the defaults below, for a missing key
+			if(!Layouts.Contains(Layout, StringComparer.OrdinalIgnoreCase)){Layout = "Default";Registry.CurrentUser.CreateSubKey(@"SOFTWARE\ZALMETRO\FKeys\Default").Close();}
 			
 			// The defaults apply only when a value is missing. A stored value of another type
 			// fails the cast.
@@ -221,13 +222,9 @@ namespace FKeys
 		public void UpdateRegistry()
 		{
 			RegistryKey rKey;
-			rKey=Registry.CurrentUser;
-			rKey=rKey.OpenSubKey("SOFTWARE");
-			rKey=rKey.OpenSubKey("ZALMETRO");
+			rKey=Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ZALMETRO\FKeys",true);
 			// Missing keys are rebuilt, and the Version value is not stamped until the next run,
 			// which keeps the Layout chosen meanwhile.
-			if(rKey == null){InitRegistry();return;}
-			rKey=rKey.OpenSubKey("FKeys",true);
 			if(rKey == null){InitRegistry();return;}
 
 			//without a stored version, the layout may still be kept under the old LastContest value
@@ -236,7 +233,7 @@ namespace FKeys
 			{
 				Layout = Registry.GetValue(RootPath, "LastContest",Registry.GetValue(RootPath,"Layout","Default")).ToString();
 				Registry.SetValue(RootPath, "Layout", Layout);			
-				Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ZALMETRO\FKeys",true).DeleteValue("LastContest",false);
+				rKey.DeleteValue("LastContest",false);
 			}
 			
 			// Version is stamped on every run, so the LastContest move happens only once.
@@ -254,7 +251,7 @@ namespace FKeys
 			{
 				// If the FKeys key is missing, OpenSubKey returns null and the call on it throws;
 				// the catch turns that into null.
-				return Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ZALMETRO\FKeys").GetSubKeyNames();
+				using(RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ZALMETRO\FKeys")){return key.GetSubKeyNames();}
 			}
 			catch{return null;}
 		}
@@ -297,8 +294,7 @@ namespace FKeys
 			Registry.SetValue(RootPath,"Layout", "Default");
 
 			RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ZALMETRO\FKeys",true);
-			// The subkey removed is the one named by the Layout field.
-			key.DeleteSubKey(Layout);
+			key.DeleteSubKey(name);
 			key.Close();
 			ReadRegistry();
 		}

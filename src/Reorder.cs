@@ -85,7 +85,7 @@ namespace FKeys
                 e.Graphics.FillRectangle(brush,rectButtons[nOrder[x]]);
 				e.Graphics.DrawRectangle(System.Drawing.SystemPens.ActiveBorder,
 					rectButtons[nOrder[x]]);
-				this.CreateGraphics().DrawString(regInfo.Names[x],SystemFonts.DefaultFont,
+				e.Graphics.DrawString(regInfo.Names[x],SystemFonts.DefaultFont,
 					SystemBrushes.ControlText,rectButtons[nOrder[x]].Location);
 				brush.Dispose();
             }

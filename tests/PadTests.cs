@@ -309,7 +309,17 @@ namespace FKeys.Tests
 			Assert.Equal(4, Buttons(pad).Length);
 			Click(pad, pad, "Work");
 			Assert.Equal(new[] {"F2", "F3", "F4"}, Names(pad));
+			When<LayoutName>(dlg => {Find<TextBox>(dlg, "tbLayout").Text = "Play"; Find<Button>(dlg, "btnOK").PerformClick();});
+			Click(pad, pad, "New Layout...");
+			Click(pad, pad, "Work");
 			pad.Close();
+
+			// Deleting a layout other than the current one removes that one alone.
+			RegInfo info = new RegInfo();
+			info.ReadRegistry();
+			info.DeleteLayout("Play");
+			Assert.Equal(new[] {"default", "work"}, Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ZALMETRO\FKeys").GetSubKeyNames().Select(n => n.ToLower()).OrderBy(n => n));
+			Registry.SetValue(Root, "Layout", "Work");
 
 			pad = Start();
 			Assert.Equal(new[] {"F2", "F3", "F4"}, Names(pad));
