@@ -138,7 +138,6 @@ namespace FKeys
 		private void Reorder_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if(nMoving == -1){return;}
-			int movingX;
 			int i;
 			int newNum;
 			string[] tempNames = new string[regInfo.Names.Length];
@@ -155,19 +154,18 @@ namespace FKeys
 				{
 
 					newNum = i;
-					movingX = nMoving;
 
 					// Shifts the entries in between by one. For example, moving 3 to 1 turns
 					// 0,1,2,3 into 0,3,1,2, and moving 1 to 3 gives 0,2,3,1.
-					if(movingX > newNum)
+					if(nMoving > newNum)
 					{
-						for(i = movingX; i > newNum;i--)nOrder[i] = nOrder[i-1];
-						nOrder[newNum] = movingX;
+						for(i = nMoving; i > newNum;i--)nOrder[i] = nOrder[i-1];
+						nOrder[newNum] = nMoving;
 					}
 					else
 					{
-						for(i = movingX;i < newNum;i++)nOrder[i] = nOrder[i+1];
-						nOrder[newNum] = movingX;
+						for(i = nMoving;i < newNum;i++)nOrder[i] = nOrder[i+1];
+						nOrder[newNum] = nMoving;
 					}
 
 					//sort arrays
