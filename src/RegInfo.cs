@@ -135,7 +135,7 @@ namespace FKeys
 		}
 
 		/// <summary>
-		/// Write the date to the registry
+		/// Write the data to the registry
 		/// </summary>
 		public void WriteRegistry()
 		{	

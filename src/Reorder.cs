@@ -54,7 +54,7 @@ namespace FKeys
 		}
 
 		/// <summary>
-		/// Draw the buttons at thier current square locations
+		/// Draw the buttons at their current square locations
 		/// </summary>
 		private void DrawButtons()
 		{
