@@ -277,17 +277,17 @@ namespace FKeys
 		public void DeleteLayout(string name)
 		{			
 			// The new array is one shorter, so name must appear in Layouts exactly once.
-			string[] newLayout = new string[Layouts.Length - 1];
+			string[] newLayouts = new string[Layouts.Length - 1];
 			int index = 0;
 			for(int i = 0; i < Layouts.Length;i++)
 			{
 				if(!string.Equals(Layouts[i], name, StringComparison.OrdinalIgnoreCase))
 				{
-					newLayout[index] = Layouts[i];
+					newLayouts[index] = Layouts[i];
 					index++;
 				}
 			}
-			Layouts = newLayout;
+			Layouts = newLayouts;
 			
 			// The selection points back to Default before the reload, so ReadRegistry opens
 			// Default next.
